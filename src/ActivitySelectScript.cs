@@ -7,7 +7,6 @@
  * carousel to GameManager.currentGameID. StartGame refuses a locked panel and otherwise records
  * the index before loading that activity's scene.
  */
-using Assets.Scripts;
 using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
@@ -272,7 +271,6 @@ public class ActivitySelectScript : MonoBehaviour
                         swipeStartTime = Time.time;
                         break;
                     case TouchPhase.Moved:
-                        couldBeSwipe = true;
                         break;
                     case TouchPhase.Canceled:
                         couldBeSwipe = false;

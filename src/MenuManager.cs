@@ -4,7 +4,6 @@
  * store page and loads the activity screen. Escape closes the info panel if it is open and
  * otherwise quits the app.
  */
-using Assets.Scripts;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,7 +4,6 @@
  * with DOTween. The activity screen reads isLocked to block launching, and ShakeLock replays a
  * DOTween animation on the lock icon.
  */
-using Assets.Scripts;
 using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;

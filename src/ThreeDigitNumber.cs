@@ -2,7 +2,6 @@
  * Shows a non-negative number of up to three digits with one sprite renderer per place, hiding the
  * higher places while the number is below 10 or 100.
  */
-using Assets.Scripts;
 using DG.Tweening;
 using UnityEngine;
 
