@@ -1,0 +1,62 @@
+/*
+ * Plays the game as a player would: loads a scene through the example's registration and feeds
+ * it the example's commands. The engine stand-in is one world, so tests run one at a time.
+ */
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+    /// <summary>A freshly loaded scene, empty PlayerPrefs and a seeded Random.</summary>
+    public static void Scene(string name, int seed = 1)
+    {
+        PlayerPrefs.DeleteAll();
+        UnityEngine.Random.InitState(seed);
+        GameManager.currentGameID = 0;
+        Engine.QuitRequested = false;
+        Program.Register();
+        Program.Load(name);
+    }
+
+    /// <summary>Runs the commands and returns what they printed, URLs opened included.</summary>
+    public static string Do(params string[] commands)
+    {
+        StringWriter output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            foreach (string command in commands)
+            {
+                Program.Execute(command, output);
+            }
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    public static GameObject Find(string path)
+    {
+        return GameObject.Find(path);
+    }
+
+    public static string Text(string path)
+    {
+        return Find(path).GetComponent<Text>().text;
+    }
+
+    public static bool Shown(string path)
+    {
+        return Find(path) != null;
+    }
+
+    public static AudioSource Sfx { get { return Find("SoundManager/SFX").GetComponent<AudioSource>(); } }
+}
