@@ -64,12 +64,10 @@ public class CategoryManager
         }
     }
 
-    private string[] categoryNames = new string[] { "Addition", "Substraction", "Multiplication" };
+    private string[] categoryNames = new string[] { "Addition", "Substraction", "Multiplication", "Division", "Fraction" };
 
     public string GetCategoryName(int catID)
     {
-        // catID 3 or 4 (Division, Fraction) throws IndexOutOfRangeException, as only three names
-        // exist.
         return categoryNames[catID];
     }
 }

@@ -9,8 +9,6 @@ public class MenuTests
     public void MenuTogglesPanelsMuteRatesAndQuits()
     {
         Play.Scene("menuscreen");
-        SoundManager.EnableMusicImmediate();
-        SoundManager.EnableSoundImmediate();
         Play.Do("press Settings", "press Music", "press Sound");
         Assert.True(SoundManager.IsMusicMuted);
         Assert.True(SoundManager.IsSFXMuted);
@@ -30,8 +28,6 @@ public class MenuTests
     public void MuteLastsIntoOtherScreensAndTheMenuRestartsItsMusic()
     {
         Play.Scene("menuscreen");
-        SoundManager.EnableMusicImmediate();
-        SoundManager.EnableSoundImmediate();
         SoundManager.SetBGMVolume(1f);
         Play.Do("press Settings", "press Music", "press Play");
         Assert.Equal("activityselectscreen", SceneManager.GetActiveScene().name);

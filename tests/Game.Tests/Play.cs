@@ -19,6 +19,8 @@ public static class Play
         UnityEngine.Random.InitState(seed);
         GameManager.currentGameID = 0;
         Engine.QuitRequested = false;
+        SoundManager.EnableMusicImmediate();
+        SoundManager.EnableSoundImmediate();
         Program.Register();
         Program.Load(name);
     }
@@ -58,5 +60,29 @@ public static class Play
         return Find(path) != null;
     }
 
-    public static AudioSource Sfx { get { return Find("SoundManager/SFX").GetComponent<AudioSource>(); } }
+    /// <summary>The sound manager's effects source (made on first use).</summary>
+    public static AudioSource Sfx
+    {
+        get
+        {
+            bool made = SoundManager.IsSFXMuted;
+            return Find("SoundManager/SFX").GetComponent<AudioSource>();
+        }
+    }
+}
+
+public static class Layout
+{
+    /// <summary>Loads a scene made of what build puts in it, with a camera.</summary>
+    public static void Load(System.Action build)
+    {
+        UnityEngine.SceneManagement.SceneManager.AddScene("layout", () =>
+        {
+            Kit.Camera();
+            build();
+        });
+        SoundManager.EnableSoundImmediate();
+        Program.Register();
+        Program.Load("layout");
+    }
 }
