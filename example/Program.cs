@@ -29,6 +29,7 @@ public static class Program
         SceneManager.sceneLoaded += OnSceneLoaded;
         SceneManager.AddScene("menuscreen", MenuScenes.BuildMenu);
         SceneManager.AddScene("activityselectscreen", MenuScenes.BuildActivitySelect);
+        SceneManager.AddScene("arrowgame", ArrowScene.Build);
     }
 
     /// <summary>Loads the scene at the end of one frame, as the engine does, then runs its Starts.</summary>

@@ -22,6 +22,8 @@ public static class Play
         SoundManager.EnableMusicImmediate();
         SoundManager.EnableSoundImmediate();
         Program.Register();
+        GameManager.Instance.SetPreviousScreen("activityselectscreen");
+        GameManager.Instance.GotoScene(name);
         Program.Load(name);
     }
 
