@@ -68,8 +68,29 @@ namespace UnityEngine
             return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
         }
 
+        /// <summary>
+        /// Adds the component. As the engine's serialization does, serialized arrays and strings
+        /// that are left null start out empty.
+        /// </summary>
         internal static void Attach(GameObject go, Component c)
         {
+            for (Type t = c.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && f.GetValue(c) == null)
+                    {
+                        if (f.FieldType.IsArray)
+                        {
+                            f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                        }
+                        else if (f.FieldType == typeof(string))
+                        {
+                            f.SetValue(c, "");
+                        }
+                    }
+                }
+            }
             c.owner = go;
             go.components.Add(c);
             components.Add(c);
