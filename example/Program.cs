@@ -31,6 +31,7 @@ public static class Program
         SceneManager.AddScene("activityselectscreen", MenuScenes.BuildActivitySelect);
         SceneManager.AddScene("arrowgame", ArrowScene.Build);
         SceneManager.AddScene("traingame", TrainScene.Build);
+        SceneManager.AddScene("applegame", AppleScene.Build);
     }
 
     /// <summary>Loads the scene at the end of one frame, as the engine does, then runs its Starts.</summary>
