@@ -32,6 +32,7 @@ public static class Program
         SceneManager.AddScene("arrowgame", ArrowScene.Build);
         SceneManager.AddScene("traingame", TrainScene.Build);
         SceneManager.AddScene("applegame", AppleScene.Build);
+        SceneManager.AddScene("foodgame", FoodScene.Build);
     }
 
     /// <summary>Loads the scene at the end of one frame, as the engine does, then runs its Starts.</summary>
