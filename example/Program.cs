@@ -33,6 +33,7 @@ public static class Program
         SceneManager.AddScene("traingame", TrainScene.Build);
         SceneManager.AddScene("applegame", AppleScene.Build);
         SceneManager.AddScene("foodgame", FoodScene.Build);
+        SceneManager.AddScene("jumpgame", JumpScene.Build);
     }
 
     /// <summary>Loads the scene at the end of one frame, as the engine does, then runs its Starts.</summary>

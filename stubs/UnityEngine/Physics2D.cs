@@ -42,7 +42,11 @@ namespace UnityEngine
             }
         }
 
-        internal bool Live { get { return !destroyed && enabled && gameObject.activeInHierarchy; } }
+        /// <summary>Enabled on an active object, and not scaled down to nothing.</summary>
+        internal bool Live
+        {
+            get { return !destroyed && enabled && gameObject.activeInHierarchy && Extent.x > 0 && Extent.y > 0; }
+        }
     }
 
     public class BoxCollider2D : Collider2D
