@@ -34,6 +34,7 @@ public static class Program
         SceneManager.AddScene("applegame", AppleScene.Build);
         SceneManager.AddScene("foodgame", FoodScene.Build);
         SceneManager.AddScene("jumpgame", JumpScene.Build);
+        SceneManager.AddScene("icecreamgame", IcecreamScene.Build);
     }
 
     /// <summary>Loads the scene at the end of one frame, as the engine does, then runs its Starts.</summary>

@@ -15,6 +15,8 @@ public class CurrencyScript : MonoBehaviour
 
     [SerializeField]
     private WalletManager manager;
+    [SerializeField]
+    private IcecreamBuyManager icecreamManager;
     private Collider2D selfCollider;
     private SpriteRenderer sprite;
     private Vector3 initPos;
@@ -50,7 +52,10 @@ public class CurrencyScript : MonoBehaviour
             }
             if (collider == selfCollider){
                 Debug.Log("Currency Click");
-                manager.OnCurrencyClicked(value, transform.position, isPlacedInHand);
+                if (manager)
+                    manager.OnCurrencyClicked(value, transform.position, isPlacedInHand);
+                else
+                    icecreamManager.OnCurrencyClicked(value, transform.position, isPlacedInHand);
             }
         }        
     }
