@@ -35,6 +35,7 @@ public static class Program
         SceneManager.AddScene("foodgame", FoodScene.Build);
         SceneManager.AddScene("jumpgame", JumpScene.Build);
         SceneManager.AddScene("icecreamgame", IcecreamScene.Build);
+        SceneManager.AddScene("brickgame", BrickScene.Build);
     }
 
     /// <summary>Loads the scene at the end of one frame, as the engine does, then runs its Starts.</summary>

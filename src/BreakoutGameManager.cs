@@ -70,6 +70,7 @@ public class BreakoutGameManager : MonoBehaviour {
         
         
         targetCount = targetCounts[Random.Range(0, targetCounts.Length)];
+        targetText.text = targetCount.ToString();
 
         
         activeBricksGroup = bricksGroups[currentLevel];
