@@ -130,8 +130,6 @@ namespace UnityEngine
         [SerializeField]
         private List<AnimationEvent> events = new List<AnimationEvent>();
 
-        public string currentState { get; private set; }
-
         public bool GetBool(string name)
         {
             return parameters.TryGetValue(name, out bool value) && value;
@@ -153,7 +151,6 @@ namespace UnityEngine
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
-            currentState = stateName;
             Fire(stateName);
         }
 
