@@ -275,7 +275,8 @@ namespace UnityEngine
             r.resumeAt = wait == null ? 0 : Time.time + wait.seconds;
         }
 
-        internal static void StopRoutines(GameObject go)
+        /// <summary>Ends the coroutines whose object is destroyed or no longer active.</summary>
+        internal static void StopRoutines()
         {
             routines.RemoveAll(r => r.owner.destroyed || !r.owner.gameObject.activeInHierarchy);
         }
@@ -314,7 +315,7 @@ namespace UnityEngine
                 c.gameObject.components.Remove(c);
                 components.Remove(c);
             }
-            StopRoutines(null);
+            StopRoutines();
         }
 
         private static void MarkDestroyed(GameObject go)

@@ -157,7 +157,7 @@ namespace UnityEngine
             }
             else if (was && !value)
             {
-                Engine.StopRoutines(this);
+                Engine.StopRoutines();
             }
         }
 
