@@ -121,6 +121,10 @@ public static class Program
                 {
                     Input.PressKey(key);
                 }
+                else
+                {
+                    output.WriteLine("unknown key: " + arg);
+                }
                 Engine.Frame();
                 break;
             case "wait":
