@@ -74,21 +74,15 @@ namespace UnityEngine
         /// </summary>
         internal static void Attach(GameObject go, Component c)
         {
-            for (Type t = c.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
+            foreach (FieldInfo f in Serialized(c.GetType()))
             {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (f.GetValue(c) == null && f.FieldType.IsArray)
                 {
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && f.GetValue(c) == null)
-                    {
-                        if (f.FieldType.IsArray)
-                        {
-                            f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
-                        }
-                        else if (f.FieldType == typeof(string))
-                        {
-                            f.SetValue(c, "");
-                        }
-                    }
+                    f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                }
+                else if (f.GetValue(c) == null && f.FieldType == typeof(string))
+                {
+                    f.SetValue(c, "");
                 }
             }
             c.owner = go;
@@ -422,13 +416,22 @@ namespace UnityEngine
 
         private static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
-            for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
+            foreach (FieldInfo f in Serialized(from.GetType()))
+            {
+                f.SetValue(to, Remap(f.GetValue(from), map));
+            }
+        }
+
+        /// <summary>The fields the engine serializes: public or [SerializeField], and writable.</summary>
+        private static IEnumerable<FieldInfo> Serialized(Type type)
+        {
+            for (Type t = type; t != typeof(Component); t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly)
                     {
-                        f.SetValue(to, Remap(f.GetValue(from), map));
+                        yield return f;
                     }
                 }
             }

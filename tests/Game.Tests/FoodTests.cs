@@ -8,19 +8,9 @@ public class FoodTests
         return Play.Find("Item" + item).GetComponent<FoodItemScript>().GetPrice();
     }
 
-    /// <summary>Taps the largest shown note or coin that still fits, until the sum is paid.</summary>
     private static void Pay(int amount)
     {
-        for (int i = FoodScene.Values.Length - 1; i >= 0 && amount > 0; i--)
-        {
-            if (FoodScene.Values[i] <= amount && Play.Shown(FoodScene.MoneyName(FoodScene.Values[i])))
-            {
-                Play.Do("tap " + FoodScene.MoneyName(FoodScene.Values[i]));
-                amount -= FoodScene.Values[i];
-                i++;
-            }
-        }
-        Assert.Equal(0, amount);
+        Play.Pay(amount, FoodScene.Values, FoodScene.MoneyName);
     }
 
     /// <summary>Picks dish 1 of the round, makes wrong tries, then pays it right.</summary>

@@ -8,19 +8,9 @@ public class IcecreamTests
         return Play.Find("Price" + icecream).GetComponent<TwoDigitNumber>().Value;
     }
 
-    /// <summary>Taps the largest shown coin that still fits, until the amount is paid.</summary>
     private static void Pay(int amount)
     {
-        for (int i = IcecreamScene.Values.Length - 1; i >= 0 && amount > 0; i--)
-        {
-            if (IcecreamScene.Values[i] <= amount && Play.Shown("Coin" + IcecreamScene.Values[i]))
-            {
-                Play.Do("tap Coin" + IcecreamScene.Values[i]);
-                amount -= IcecreamScene.Values[i];
-                i++;
-            }
-        }
-        Assert.Equal(0, amount);
+        Play.Pay(amount, IcecreamScene.Values, v => "Coin" + v);
     }
 
     [Fact]

@@ -62,6 +62,21 @@ public static class Play
         return Find(path) != null;
     }
 
+    /// <summary>Taps the largest shown coin or note that still fits, until the amount is paid.</summary>
+    public static void Pay(int amount, int[] values, Func<int, string> name)
+    {
+        for (int i = values.Length - 1; i >= 0 && amount > 0; i--)
+        {
+            if (values[i] <= amount && Shown(name(values[i])))
+            {
+                Do("tap " + name(values[i]));
+                amount -= values[i];
+                i++;
+            }
+        }
+        Assert.Equal(0, amount);
+    }
+
     /// <summary>The sound manager's effects source (made on first use).</summary>
     public static AudioSource Sfx
     {
