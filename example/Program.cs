@@ -3,7 +3,8 @@
  * main menu as the game does, and runs the commands typed on standard input, one a line:
  *   tap NAME, drag FROM TO, press NAME, hold NAME SECONDS, swipe left|right, key KEYCODE,
  *   wait SECONDS, show, prefs
- * NAME is an active object's name or a "Parent/Child" path.
+ * NAME is an active object's name or a "Parent/Child" path; tap and drag also take a point X,Y in
+ * world units, as show prints where each object stands.
  */
 using System;
 using System.Globalization;
@@ -81,9 +82,8 @@ public static class Program
         switch (words[0])
         {
             case "tap":
-                if (Find(arg, output) is GameObject tapped)
+                if (ScreenPoint(arg, output) is Vector3 point)
                 {
-                    Vector3 point = ScreenPoint(tapped);
                     Input.SetMouse(point, true);
                     Engine.Frame();
                     Input.SetMouse(point, false);
@@ -91,11 +91,11 @@ public static class Program
                 }
                 break;
             case "drag":
-                GameObject from = Find(arg, output);
-                GameObject to = words.Length > 2 ? Find(words[2], output) : null;
+                Vector3? from = ScreenPoint(arg, output);
+                Vector3? to = words.Length > 2 ? ScreenPoint(words[2], output) : null;
                 if (from != null && to != null)
                 {
-                    Drag(ScreenPoint(from), ScreenPoint(to));
+                    Drag(from.Value, to.Value);
                 }
                 break;
             case "press":
@@ -176,9 +176,17 @@ public static class Program
         return found;
     }
 
-    private static Vector3 ScreenPoint(GameObject target)
+    /// <summary>The screen point of a world point written X,Y, or else of the object NAME; null when there is none.</summary>
+    private static Vector3? ScreenPoint(string arg, TextWriter output)
     {
-        return Camera.main.WorldToScreenPoint(target.transform.position);
+        string[] xy = arg.Split(',');
+        if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+            && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+        {
+            return Camera.main.WorldToScreenPoint(new Vector3(x, y, 0));
+        }
+        GameObject found = Find(arg, output);
+        return found != null ? Camera.main.WorldToScreenPoint(found.transform.position) : (Vector3?)null;
     }
 
     private static void Press(string name, TextWriter output)
@@ -228,7 +236,7 @@ public static class Program
         }
     }
 
-    /// <summary>Each active object with a text, a button, an image or a sprite, indented by depth.</summary>
+    /// <summary>Each active object with a text, a button, an image or a sprite, indented by depth, and where it stands.</summary>
     private static void Show(GameObject go, int depth, TextWriter output)
     {
         if (!go.activeInHierarchy)
@@ -254,7 +262,9 @@ public static class Program
         }
         if (parts != "")
         {
-            output.WriteLine(new string(' ', depth * 2) + go.name + ":" + parts);
+            Vector3 at = go.transform.position;
+            output.WriteLine(new string(' ', depth * 2) + go.name + ":" + parts + " at "
+                + at.x.ToString("0.##", CultureInfo.InvariantCulture) + "," + at.y.ToString("0.##", CultureInfo.InvariantCulture));
         }
         for (int i = 0; i < go.transform.childCount; i++)
         {

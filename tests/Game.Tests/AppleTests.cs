@@ -4,43 +4,44 @@ using Xunit;
 
 public class AppleTests
 {
-    /// <summary>The apple count of the bunch on each tree spot.</summary>
-    private static int[] Bunches()
+    /// <summary>Each bunch on the tree as show prints it: where it stands, and the count its digits show.</summary>
+    private static List<(string Point, int Count)> Bunches()
     {
-        int[] counts = new int[6];
-        Transform tree = Play.Find("ApplesInTree").transform;
-        for (int i = 0; i < tree.childCount; i++)
+        List<(string Point, int Count)> bunches = new List<(string Point, int Count)>();
+        foreach (string line in Play.Do("show").Split('\n'))
         {
-            Transform bunch = tree.GetChild(i);
-            for (int s = 0; s < 6; s++)
+            string[] words = line.Trim().Split(' ');
+            if (words[0] == "AppleBunch(Clone):")
             {
-                if ((Play.Find("Spot" + s).transform.position - bunch.position).x == 0)
-                {
-                    counts[s] = bunch.GetChild(0).GetComponent<NumberScript>().Value * 10 + bunch.GetChild(1).GetComponent<NumberScript>().Value;
-                }
+                bunches.Add((words[words.Length - 1], 0));
+            }
+            else if (words[0] == "Tens:" || words[0] == "Units:")
+            {
+                int last = bunches.Count - 1;
+                bunches[last] = (bunches[last].Point, bunches[last].Count * 10 + int.Parse(words[2]));
             }
         }
-        return counts;
+        return bunches;
     }
 
-    /// <summary>Taps the spots whose bunches add up to the target, or else to more than it.</summary>
+    /// <summary>Taps the bunches whose counts add up to the target, or else to more than it.</summary>
     private static void Pick(bool exact)
     {
         int target = int.Parse(Play.Text("Target"));
-        int[] counts = Bunches();
-        for (int mask = 1; mask < 64; mask++)
+        List<(string Point, int Count)> bunches = Bunches();
+        for (int mask = 1; mask < 1 << bunches.Count; mask++)
         {
             int sum = 0;
             int before = 0;
             List<string> taps = new List<string>();
-            for (int s = 0; s < 6; s++)
+            for (int b = 0; b < bunches.Count; b++)
             {
-                if ((mask & (1 << s)) != 0)
+                if ((mask & (1 << b)) != 0)
                 {
                     before = sum;
-                    sum += counts[s];
-                    taps.Add("tap Spot" + s);
-                    taps.Add("wait " + (counts[s] * 0.15f + 3));
+                    sum += bunches[b].Count;
+                    taps.Add("tap " + bunches[b].Point);
+                    taps.Add("wait " + (bunches[b].Count * 0.15f + 3));
                 }
             }
             if (exact ? sum == target : sum > target && before < target)
@@ -79,9 +80,11 @@ public class AppleTests
         for (int round = 2; round <= 5; round++)
         {
             Play.Do("press Next", "wait 2.5");
-            for (int s = 0; s < 6; s++)
+            List<(string Point, int Count)> bunches = Bunches();
+            Assert.Equal(6, bunches.Count);
+            for (int b = 0; b < bunches.Count; b++)
             {
-                Play.Do("drag Spot" + s + " Spot" + (s + 3) % 6, "wait 2.5");
+                Play.Do("drag " + bunches[b].Point + " " + bunches[(b + 3) % 6].Point, "wait 2.5");
             }
             Play.Do("wait 3");
             Assert.True(Play.Shown("Wrong"));
