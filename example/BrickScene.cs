@@ -19,6 +19,7 @@ public static class BrickScene
         }
 
         GameObject pad = Kit.Sprite("Pad", null, 0, -3.5f, "pad", 2, 0.3f).gameObject;
+        Kit.Box<BoxCollider2D>(pad, 2, 0.3f);
         pad.AddComponent<DragWithMouse>().Set("dragConstraint", 1);
         GameObject padPos = Kit.Make("BallPlace", pad.transform, 0, 0.45f);
         GameObject ball = Kit.Sprite("Ball", null, 0, -3.05f, "ball", 0.4f, 0.4f).gameObject;

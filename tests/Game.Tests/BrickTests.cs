@@ -1,3 +1,6 @@
+using System;
+using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -9,35 +12,37 @@ public class BrickTests
     }
 
     [Fact]
-    public void AShotAddsTheBricksItHitsAndIsJudged()
+    public void KeepingTheBallInPlayBreaksEveryBrickAndWins()
     {
         Play.Scene("brickgame");
         string target = Play.Text("Target");
         Assert.Contains(target, new[] { "24", "28" });
         Assert.Equal(0, Sum());
         Assert.True(Play.Shown("Ball/Arrow"));
+        Transform ball = Play.Find("Ball").transform;
         BrickScript[] bricks = Play.Find("Bricks4").GetComponentsInChildren<BrickScript>();
-        int all = 0;
-        foreach (BrickScript brick in bricks)
+        Play.Do("drag Pad 0,2");
+        for (int i = 0; i < 300 && bricks.Any(brick => brick.gameObject.activeSelf); i++)
         {
-            all += brick.BrickValue;
+            float y = ball.position.y;
+            Play.Do("wait 0.1");
+            if (ball.position.y < y)
+            {
+                Play.Do("tap " + ball.position.x.ToString("0.##", CultureInfo.InvariantCulture) + ",-3.5");
+            }
         }
-        Assert.Equal(int.Parse(target), all);
-        Play.Do("drag Pad Brick1", "wait 4");
-        int hit = 0;
-        foreach (BrickScript brick in bricks)
-        {
-            hit += brick.gameObject.activeSelf ? 0 : brick.BrickValue;
-        }
-        Assert.True(hit > 0);
-        Assert.Equal(hit, Sum());
-        Assert.True(Play.Shown(hit == all ? "Correct" : "Wrong"));
-        Assert.Equal(Play.Find("BallPlace").transform.position.y, Play.Find("Ball").transform.position.y);
+        Play.Do("tap " + (ball.position.x > 0 ? "-8" : "8") + ",-3.5", "wait 2");
+        Assert.Equal(int.Parse(target), Sum());
+        Assert.True(Play.Shown("Correct"));
+        Assert.Equal(Play.Find("BallPlace").transform.position.y, ball.position.y);
+
         Play.Do("press Next", "wait 0.5");
         Assert.Equal(0, Sum());
         Assert.False(Play.Shown("Bricks4") || Play.Shown("Wrong") || Play.Shown("Correct"));
         bricks = Play.Find("Bricks3").GetComponentsInChildren<BrickScript>();
-        Assert.Equal(3, bricks.Length);
-        Assert.Equal(int.Parse(Play.Text("Target")), bricks[0].BrickValue + bricks[1].BrickValue + bricks[2].BrickValue);
+        Assert.Equal(int.Parse(Play.Text("Target")), bricks.Sum(brick => brick.BrickValue));
+        Play.Do("drag Pad 0,2", "tap -8,-3.5", "wait 3");
+        Assert.Equal(bricks.Sum(brick => brick.gameObject.activeSelf ? 0 : brick.BrickValue), Sum());
+        Assert.True(Play.Shown("Wrong"));
     }
 }
