@@ -121,7 +121,7 @@ public class BreakoutGameManager : MonoBehaviour {
 
     // Update is called once per frame
     private void Update() {
-        if (!ballScript.isForceApplied && Input.GetMouseButtonUp(0)){
+        if (!ballScript.isForceApplied && !NextButton.activeSelf && Input.GetMouseButtonUp(0)){
             ballScript.LaunchBall();
         }
     }

@@ -35,7 +35,8 @@ public class BrickTests
         Assert.True(Play.Shown("Correct"));
         Assert.Equal(Play.Find("BallPlace").transform.position.y, ball.position.y);
 
-        Play.Do("press Next", "wait 0.5");
+        Play.Do("tap 0,0", "wait 0.5", "press Next", "wait 0.5");
+        Assert.Equal(Play.Find("BallPlace").transform.position.y, ball.position.y);
         Assert.Equal(0, Sum());
         Assert.False(Play.Shown("Bricks4") || Play.Shown("Wrong") || Play.Shown("Correct"));
         bricks = Play.Find("Bricks3").GetComponentsInChildren<BrickScript>();
