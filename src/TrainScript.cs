@@ -124,6 +124,7 @@ public class TrainScript : MonoBehaviour {
     if(other.gameObject.CompareTag("dragobj")) {
       Debug.Log("Train Trigger Exit");
       arrowHighlight.SetActive(false);
+      manager.CollidingWithTrainID(-1);
     }
   }
 
@@ -139,6 +140,9 @@ public class TrainScript : MonoBehaviour {
   public void LeaveTheStation() {
     mecAnimSystem.SetBool("IsTrainMoving", true);
     blankWagonId = -1;
+    for(int t = 0; t < wagons.Length; t++) {
+      wagons[t].isMoving = true;
+    }
     DOTween.Restart(this.gameObject, "moveout");
   }
 

@@ -16,8 +16,8 @@ public class WagonScript : MonoBehaviour {
   public int wagonSpriteID;
 
 
-  // Start is called before the first frame update
-  void Start() {
+  // Awake is called when the wagon is first active, before a sprite can be set on it
+  void Awake() {
     boxCollider = GetComponent<BoxCollider2D>();
 
     wagonSpriteID = Random.Range(0, wagonSprites.Length);
@@ -25,6 +25,7 @@ public class WagonScript : MonoBehaviour {
   }
 
   public void SetWagonSprite(int id) {
+    wagonSpriteID = id;
     GetComponent<SpriteRenderer>().sprite = wagonSprites[id];
   }
 

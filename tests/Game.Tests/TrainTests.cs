@@ -13,6 +13,11 @@ public class TrainTests
         return Play.Find("Post" + train).GetComponent<TrafficPost>().Value;
     }
 
+    private static string Colour(int train)
+    {
+        return Play.Find("Train" + train + "/Wagon" + (Count(train) - 1)).GetComponent<SpriteRenderer>().sprite.name;
+    }
+
     private static int Mismatched()
     {
         for (int t = 0; t < 3; t++)
@@ -25,7 +30,7 @@ public class TrainTests
         return -1;
     }
 
-    /// <summary>Drags wagons from trains with too many to trains with too few, then sends all three.</summary>
+    /// <summary>Drags wagons from trains with too many to trains with too few, each keeping its colour, then sends all three.</summary>
     private static void Solve()
     {
         for (int from = Mismatched(); from >= 0; from = Mismatched())
@@ -39,7 +44,9 @@ public class TrainTests
             {
                 (from, to) = (to, from);
             }
-            Play.Do("drag Train" + from + "/Wagon" + (Count(from) - 1) + " Train" + to);
+            string colour = Colour(from);
+            Play.Do("drag Train" + from + "/Wagon" + (Count(from) - 1) + " Train" + to, "wait 0.1");
+            Assert.Equal(colour, Colour(to));
         }
         Play.Do("press Go0", "press Go1", "press Go2", "wait 3");
     }
@@ -57,6 +64,8 @@ public class TrainTests
         int from = Count(0) > Target(0) ? 0 : 1;
         int before = Count(from);
         Play.Do("drag Train" + from + "/Wagon0 Train" + from);
+        Assert.Equal(before, Count(from));
+        Play.Do("drag Train" + from + "/Wagon0 0,-5");
         Assert.Equal(before, Count(from));
         Solve();
         Assert.Equal("3", Play.Text("Score"));
