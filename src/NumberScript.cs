@@ -27,7 +27,7 @@ public class NumberScript : MonoBehaviour
         gameObject.transform.localScale = new Vector3(0, 0, 0);
     }
     public void ShowNumber(){
-        DOTween.Restart("scalein", true, -1);
+        DOTween.Restart(gameObject, "scalein", true, -1);
     }
     public void SetNumber(int num){
         value = num;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -24,9 +25,16 @@ public class ArrowTests
         throw new InvalidOperationException("no such row");
     }
 
+    /// <summary>Shoots at a row; the numbers of popped balloons shown before stay as they are while new ones scale in.</summary>
     private static void Shoot(bool right)
     {
-        Play.Do("wait 8", "drag Bow Row" + Row(right), "press Shoot", "wait 1.5");
+        Transform[] shown = Engine.RootObjects.Where(go => go.name == "Number(Clone)").Select(go => go.transform).ToArray();
+        Play.Do("wait 8", "drag Bow Row" + Row(right), "press Shoot");
+        for (int i = 0; i < 15; i++)
+        {
+            Play.Do("wait 0.1");
+            Assert.All(shown, number => Assert.Equal(1f, number.localScale.x));
+        }
     }
 
     [Fact]
