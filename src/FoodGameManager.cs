@@ -134,6 +134,7 @@ public class FoodGameManager : MonoBehaviour
             dialogBoxTextRight.sprite = thankYouText;
             nextButton.SetActive(true);
             correctSymbol.SetActive(true);
+            wrongSymbol.SetActive(false);
             boy.SetEmotion("smile");
             walletManager.HideConfirmButton();
             foodItemManager.HideWallet();

@@ -47,9 +47,10 @@ public class FoodTests
         Play.Do("wait 1.1", "tap NoteArea", "tap CoinArea", "wait 0.6");
         Assert.False(Play.Shown("Wrong"));
         Assert.Equal(0, Play.Find("SumDisplay").GetComponent<ThreeDigitNumber>().Value);
+        Play.Do("tap Coin1", "tap Confirm", "tap CoinArea", "wait 0.3");
         Pay(Price(1));
         Play.Do("tap Confirm");
-        Assert.True(Play.Shown("Correct") && Play.Shown("Next"));
+        Assert.True(Play.Shown("Correct") && Play.Shown("Next") && !Play.Shown("Wrong"));
         Assert.Equal("thank-you-text", Play.Find("DialogRightText").GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal("boy-smile", Play.Find("Head").GetComponent<SpriteRenderer>().sprite.name);
     }
