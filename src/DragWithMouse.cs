@@ -52,6 +52,9 @@ public class DragWithMouse : MonoBehaviour {
 
       if(isMouseDown) {
         if(isSmoothDrag) {
+          if(dragConstraint == Direction.Both) {
+            mousePos = gameObject.transform.position + (mousePos - gameObject.transform.position) * dragSpeed * Time.deltaTime;
+          }
           if(dragConstraint == Direction.Horizontal) {
             mousePos.y = gameObject.transform.position.y;
             mousePos.x = gameObject.transform.position.x + (mousePos.x - gameObject.transform.position.x) * dragSpeed * Time.deltaTime;

@@ -21,7 +21,7 @@ public class FollowScript : MonoBehaviour {
   void Update() {
     Vector3 pos = gameObject.transform.position;
     if(xFollow) {
-      pos.x = FollowTarget.position.x + (keepOffset ? offset.x : 0.0f);
+      pos.x = FollowTarget.position.x - (keepOffset ? offset.x : 0.0f);
     }
     if(yFollow) {
       pos.y = FollowTarget.position.y - (keepOffset ? offset.y : 0.0f);

@@ -88,7 +88,7 @@ public class ParticleEmitter2D : MonoBehaviour {
     int numParticles = particlePool.Count;
 
     for(int j = 0; j < numParticlePerEmit; j++) {
-      if(numParticles < maxNumParticles) {
+      if(particlePool.Count < maxNumParticles) {
         GameObject newParticle = GameObject.Instantiate(particleSprite, this.gameObject.transform);
         particlePool.Add(newParticle);
         initParticle(newParticle);
