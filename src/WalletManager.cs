@@ -77,7 +77,7 @@ public class WalletManager : MonoBehaviour
         }
         else {
             addedCurren.transform.DOMove(addedCurrencyContainer.position, 0.5f);
-            addedCurren.transform.DOLocalRotate(new Vector3(0, 0, (float)Random.Range(99,110)), 0.5f);
+            addedCurren.transform.DOLocalRotate(new Vector3(0, 0, Random.Range(99,110)), 0.5f);
             addedCurren.transform.DOScale(0.58f, 0.5f);
             addedCurren.transform.SetParent(addedCurrencyContainer);
             addedCurren.GetComponent<SpriteRenderer>().sortingOrder = numCurrenciesAdded;
