@@ -95,17 +95,9 @@ public class TrainCountManager : MonoBehaviour {
   }
 
   void SetNumberOfWagonsAndNumbers() {
-    int num1 = (int)(wagonCountData[currentRound].x);
-    int num2 = (int)(wagonCountData[currentRound].y);
-    int num3 = (int)(wagonCountData[currentRound].z);
+    int[] wagonCountArr = { (int)wagonCountData[currentRound].x, (int)wagonCountData[currentRound].y, (int)wagonCountData[currentRound].z };
 
-    int[] wagonCountArr = { num1, num2, num3 };
-
-    int numTarget1 = (int)(targetCountData[currentRound].x);
-    int numTarget2 = (int)(targetCountData[currentRound].y);
-    int numTarget3 = (int)(targetCountData[currentRound].z);
-
-    int[] targetCountArr = { numTarget1, numTarget2, numTarget3 };
+    int[] targetCountArr = { (int)targetCountData[currentRound].x, (int)targetCountData[currentRound].y, (int)targetCountData[currentRound].z };
 
     
     for(int t = 0; t < numTrains; t++) {
