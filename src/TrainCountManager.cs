@@ -198,7 +198,7 @@ public class TrainCountManager : MonoBehaviour {
 
   public void TrainArrivedCallback() {
     numTrainsArrived++;
-    if(numTrainsArrived >= 3) {
+    if(numTrainsArrived >= numTrains) {
       numTrainsArrived =0;
 
       int length = trainArray.Length;
