@@ -61,7 +61,7 @@ public class IcecreamBuyManager : MonoBehaviour
     private static int ICECREAM_SELECT_SCREEN = 0;
     private static int CURRENCY_SELECT_SCREEN = 1;
 
-    private int currentScreen = 0;
+    private int currentScreen = ICECREAM_SELECT_SCREEN;
 
     private bool isCameraAnimating = false;
 
