@@ -358,9 +358,9 @@ public class IcecreamBuyManager : MonoBehaviour
 
     public void ClearChildren(GameObject parent)
     {
-        for (int i = parent.transform.childCount, k = 0; k < i; k++)
+        for (int numChild = parent.transform.childCount, i = 0; i < numChild; i++)
         {
-            Destroy(parent.transform.GetChild(k).gameObject);
+            Destroy(parent.transform.GetChild(i).gameObject);
         }
     }
 

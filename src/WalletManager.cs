@@ -156,9 +156,9 @@ public class WalletManager : MonoBehaviour
 
     public void ClearChildren(Transform parent)
     {
-        for (int i = parent.childCount, k = 0; k < i; k++)
+        for (int numChild = parent.childCount, i = 0; i < numChild; i++)
         {
-            Destroy(parent.GetChild(k).gameObject);
+            Destroy(parent.GetChild(i).gameObject);
         }
     }
 
