@@ -93,12 +93,10 @@ public class ParticleEmitter2D : MonoBehaviour {
         particlePool.Add(newParticle);
         initParticle(newParticle);
       } else {
-        {
-          for(int t = 0; t < numParticles; t++) {
-            if(!particlePool[t].GetComponent<Particle2D>().IsAlive) {
-              initParticle(particlePool[t]);
-              break;
-            }
+        for(int t = 0; t < numParticles; t++) {
+          if(!particlePool[t].GetComponent<Particle2D>().IsAlive) {
+            initParticle(particlePool[t]);
+            break;
           }
         }
       }
