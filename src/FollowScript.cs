@@ -13,7 +13,6 @@ public class FollowScript : MonoBehaviour {
 
   // Start is called before the first frame update
   void Start() {
-    offset = new Vector3();
     offset = FollowTarget.position - gameObject.transform.position;
   }
 
