@@ -32,7 +32,7 @@ public class LifterScript : MonoBehaviour
         currentPos.y = playerObj.transform.position.y + playerPosOffset;
 
         gameObject.transform.position = currentPos;
-        float xscale = Mathf.Lerp(liftMinScale, liftMaxScale, (currentPos.y - minPosY)/maxDistance);
-        liftSpring.transform.localScale = new Vector3(1, xscale, 1);
+        float yscale = Mathf.Lerp(liftMinScale, liftMaxScale, (currentPos.y - minPosY)/maxDistance);
+        liftSpring.transform.localScale = new Vector3(1, yscale, 1);
     }
 }
