@@ -188,8 +188,8 @@ public class TrainCountManager : MonoBehaviour {
     SoundManager.PlaySFX(GameCompleteSFX, false);
     isGameOver = true;
 
-    int gstars = PlayerPrefs.GetInt("numstars1", 0);
-    if(numStars >= gstars) {
+    int oldStars = PlayerPrefs.GetInt("numstars1", 0);
+    if(numStars >= oldStars) {
       PlayerPrefs.SetInt("numstars1", numStars);
       PlayerPrefs.Save();
     }
