@@ -76,11 +76,15 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in Serialized(c.GetType()))
             {
-                if (f.GetValue(c) == null && f.FieldType.IsArray)
+                if (f.GetValue(c) != null)
+                {
+                    continue;
+                }
+                if (f.FieldType.IsArray)
                 {
                     f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                 }
-                else if (f.GetValue(c) == null && f.FieldType == typeof(string))
+                else if (f.FieldType == typeof(string))
                 {
                     f.SetValue(c, "");
                 }
